@@ -28,6 +28,7 @@ public class NeoMove : NetworkBehaviour {
 	public Texture2D controles;
 	public Texture2D victoria;
 	public Texture2D derrota;
+	[SerializeField] private GameObject luz;
 	private float tTocar, tRetraso, tad;
 	private bool mostrado = true;
 	private bool sad = true;
@@ -44,6 +45,7 @@ public class NeoMove : NetworkBehaviour {
 
 	void Inicio(){	//Obtienes la ID del Network
 		control = GetComponent<NetworkIdentity>().netId.ToString();
+		name = control;
 		inicia = false;
 	}//Inicio
 
@@ -56,6 +58,7 @@ public class NeoMove : NetworkBehaviour {
 			if(inicia)Inicio();
 			if(Input.GetKeyDown(KeyCode.RightArrow)) Der();
 			if(Input.GetKeyDown(KeyCode.LeftArrow)) Izq();
+			ActualizarPos();
 			transform.eulerAngles = new Vector3(0f,pos*90,0f);
 		}//if
 	}//Update
@@ -147,6 +150,7 @@ public class NeoMove : NetworkBehaviour {
 
 		if(viejaPos != pos) {
 			CmdEnviarPos(pos);
+			CmdLuz(control);
 			viejaPos = pos;
 		}//if
 	}//ActualizarPos
@@ -155,4 +159,14 @@ public class NeoMove : NetworkBehaviour {
 	void CmdEnviarPos(int ps){
 		pos = ps;
 	}//CmdEnviarPos
+
+	/// <summary>
+	/// Spawns a trail segment that MovLuzNet stretches behind the named player until its next turn.
+	/// </summary>
+	[Command]
+	void CmdLuz(string jugador){
+		GameObject go = Instantiate(luz,transform.position,Quaternion.identity) as GameObject;
+		go.GetComponent<MovLuzNet>().player = jugador;
+		NetworkServer.Spawn(go);
+	}//CmdLuz
 }//NeoMove
