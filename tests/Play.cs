@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the scenes as the host program builds them, the way its commands do.</summary>
+static class Play
+{
+    public static readonly List<string> Log = new List<string>();
+
+    public static void Start(string scene)
+    {
+        Scenes.Register();
+        Log.Clear();
+        Host.Log = Log.Add;
+        Host.Load(scene);
+        Host.Frame();
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++) Host.Frame();
+    }
+
+    /// <summary>Clicks at fractions of the screen from the top left, then runs the frame that takes it.</summary>
+    public static void Click(float x, float y)
+    {
+        Host.Click(x * Screen.width, y * Screen.height);
+        Host.Frame();
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Host.PressKey(key);
+        Host.Frame();
+    }
+
+    public static bool Drew(string line) => Host.Drawn.Any(d => d.StartsWith(line));
+
+    public static T Get<T>(string name) where T : Component => Host.FindAny(name).GetComponent<T>();
+}
