@@ -25,11 +25,13 @@ public class Seguir : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The turns here call Nave directly, so this runs alongside Nave.Update whether or not that
-    /// bike's ia flag is set.
+    /// The turns here call Nave directly. A bike whose ia flag is set already turns from the same
+    /// sensors in Nave.Update, so this leaves it alone: two turns in one step would send it back
+    /// into its own wall.
     /// </summary>
     void Update()
     {
+        if (moto.GetComponent<Nave>().ia) return;
         if (cerca.GetComponent<Sensor>().contacto)
         {
             int cual = Random.Range(0, 2);
