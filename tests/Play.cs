@@ -32,6 +32,25 @@ static class Play
         Host.Frame();
     }
 
+    /// <summary>A touch at fractions of the screen from the top left, as the host program's command gives it.</summary>
+    public static void Touch(float x, float y)
+    {
+        Host.Touch(x * Screen.width, (1 - y) * Screen.height);
+        Host.Frame();
+    }
+
+    /// <summary>From the title through the menu's choices and Line into a running match.</summary>
+    public static void Juego(int jugadores, bool ia)
+    {
+        Start("Menu");
+        Click(0.5f, 0.5f);
+        if (jugadores == 1) Click(0.13f, 0.63f);
+        if (jugadores == 2) Click(0.19f, 0.63f);
+        if (ia && jugadores == 2) Click(0.23f, 0.75f);
+        Click(0.2f, 0.4f);
+        Frames(4);
+    }
+
     public static void Key(KeyCode key)
     {
         Host.PressKey(key);
@@ -39,6 +58,8 @@ static class Play
     }
 
     public static bool Drew(string line) => Host.Drawn.Any(d => d.StartsWith(line));
+
+    public static GameObject Find(string name) => Host.FindAny(name);
 
     public static T Get<T>(string name) where T : Component => Host.FindAny(name).GetComponent<T>();
 }
