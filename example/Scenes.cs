@@ -106,8 +106,8 @@ public static class Scenes
         }
         for (int side = -1; side <= 1; side += 2)
         {
-            Border(new Vector3(0, 0, 300 * side), new Vector3(602, 4, 1), explo);
-            Border(new Vector3(300 * side, 0, 0), new Vector3(1, 4, 602), explo);
+            Border(new Vector3(0, 0, 300 * side), new Vector3(602, 4, 1), explo, ctf);
+            Border(new Vector3(300 * side, 0, 0), new Vector3(1, 4, 602), explo, ctf);
         }
         cams = new GameObject[5];
         for (int i = 0; i < 5; i++)
@@ -119,11 +119,11 @@ public static class Scenes
         return motos;
     }
 
-    static void Border(Vector3 position, Vector3 scale, GameObject explo)
+    static void Border(Vector3 position, Vector3 scale, GameObject explo, bool ctf)
     {
         GameObject wall = Make("Borde", position, "Luz");
         wall.transform.localScale = scale;
-        Set(wall.AddComponent<Luz>(), "explo", explo);
+        Set(wall.AddComponent<Luz>(), "explo", explo, "esCtf", ctf);
         wall.AddComponent<BoxCollider>();
     }
 

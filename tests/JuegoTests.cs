@@ -106,9 +106,11 @@ public class JuegoTests
         }
 
         Play.Find("Moto2").transform.position = new Vector3(100, 0, 285);
-        Play.Frames(150);
+        Play.Frames(210);
         Assert.True(Play.Find("Moto2").activeSelf);
         Assert.NotEqual(0, Play.Get<Nave>("Moto2").pos);
+        Assert.NotEqual(2, Play.Get<Nave>("Moto3").pos);
+        Assert.NotEqual(2, Play.Get<Nave>("Moto4").pos);
 
         Play.Find("Moto1").transform.position = new Vector3(-100, 0, 298);
         Play.Frames(5);
@@ -130,10 +132,13 @@ public class JuegoTests
         Assert.False(Play.Get<Nave>("Moto4").ia);
     }
 
-    [Fact]
-    public void PauseFreezesRidersResumesAndGoesBackToMenu()
+    [Theory]
+    [InlineData(0.2f)]
+    [InlineData(0.8f)]
+    public void PauseFreezesRidersResumesAndGoesBackToMenu(float mode)
     {
-        Play.Juego(4, false);
+        Play.Menu();
+        Play.Mode(mode);
         Play.Click(0.52f, 0.05f);
         Vector3 before = Position("Moto1");
         Play.Frames(10);

@@ -108,10 +108,8 @@ public class MenuTests
     [InlineData(0.8f, "CTF")]
     public void ModesLoadTheirScenes(float x, string scene)
     {
-        Play.Start("Menu");
-        Play.Click(0.5f, 0.5f);
-        Play.Click(x, 0.4f);
-        Play.Frames(6);
+        Play.Menu();
+        Play.Mode(x);
         Assert.Equal(scene, Host.Scene);
     }
 }

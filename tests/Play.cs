@@ -39,16 +39,28 @@ static class Play
         Host.Frame();
     }
 
-    /// <summary>From the title through the menu's choices and Line into a running match.</summary>
-    public static void Juego(int jugadores, bool ia)
+    /// <summary>Past the title, into the menu.</summary>
+    public static void Menu()
     {
         Start("Menu");
         Click(0.5f, 0.5f);
+    }
+
+    /// <summary>Clicks a mode on the menu (Line 0.2, blocks 0.5, capture the flag 0.8) and waits out the loading bar.</summary>
+    public static void Mode(float x)
+    {
+        Click(x, 0.4f);
+        Frames(4);
+    }
+
+    /// <summary>From the title through the menu's choices and Line into a running match.</summary>
+    public static void Juego(int jugadores, bool ia)
+    {
+        Menu();
         if (jugadores == 1) Click(0.13f, 0.63f);
         if (jugadores == 2) Click(0.19f, 0.63f);
         if (ia && jugadores == 2) Click(0.23f, 0.75f);
-        Click(0.2f, 0.4f);
-        Frames(4);
+        Mode(0.2f);
     }
 
     public static void Key(KeyCode key)
