@@ -11,12 +11,18 @@ public class LineaTests
     static GameObject Remote() => Players().Single(p => !p.GetComponent<NetworkIdentity>().isLocalPlayer);
     static int Lights() => GameObject.FindGameObjectsWithTag("Luz").Length;
 
-    /// <summary>Through the menu into Linea; H starts a host, a remote player joins and Start begins the race.</summary>
-    static void Race()
+    /// <summary>Through the menu into Linea, where a key starts the network.</summary>
+    static void Lobby(KeyCode key)
     {
         Play.Menu();
         Play.Mode(0.5f);
-        Play.Key(KeyCode.H);
+        Play.Key(key);
+    }
+
+    /// <summary>A host, a remote player that joins, and Start to begin the race.</summary>
+    static void Race()
+    {
+        Lobby(KeyCode.H);
         Play.Get<NetworkManager>("NetworkManager").AddRemotePlayer();
         Play.Frames(1);
         Play.Click(0.9f, 0.95f);
@@ -26,9 +32,7 @@ public class LineaTests
     [Fact]
     public void HostShowsTheLobbyWithItsBlocks()
     {
-        Play.Menu();
-        Play.Mode(0.5f);
-        Play.Key(KeyCode.H);
+        Lobby(KeyCode.H);
         Play.Frames(1);
         Assert.Single(Players());
         Assert.Equal(500, Lights());
@@ -50,9 +54,7 @@ public class LineaTests
     [Fact]
     public void ServerAloneOrAWaitingClient()
     {
-        Play.Menu();
-        Play.Mode(0.5f);
-        Play.Key(KeyCode.S);
+        Lobby(KeyCode.S);
         Play.Frames(1);
         Assert.True(NetworkServer.active);
         Assert.False(NetworkClient.active);
@@ -71,9 +73,7 @@ public class LineaTests
     [Fact]
     public void ARemotePlayerJoinsAndStartBeginsTheRace()
     {
-        Play.Menu();
-        Play.Mode(0.5f);
-        Play.Key(KeyCode.H);
+        Lobby(KeyCode.H);
         Play.Get<NetworkManager>("NetworkManager").AddRemotePlayer();
         Play.Frames(1);
         Assert.True(Play.Drew("texture jugadores1 "));

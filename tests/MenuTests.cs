@@ -40,8 +40,7 @@ public class MenuTests
     [Fact]
     public void PlayerCountAndAiFollowTheMenuRules()
     {
-        Play.Start("Menu");
-        Play.Click(0.5f, 0.5f);
+        Play.Menu();
         var menu = Play.Get<Menu>("Menu");
 
         Play.Click(0.23f, 0.75f);
@@ -64,8 +63,7 @@ public class MenuTests
     [Fact]
     public void SoundTogglesTheListener()
     {
-        Play.Start("Menu");
-        Play.Click(0.5f, 0.5f);
+        Play.Menu();
         Play.Click(0.94f, 0.9f);
         Assert.Equal(0, AudioListener.volume);
         Play.Frames(1);
@@ -77,8 +75,7 @@ public class MenuTests
     [Fact]
     public void CreditsAndBack()
     {
-        Play.Start("Menu");
-        Play.Click(0.5f, 0.5f);
+        Play.Menu();
         Play.Click(0.5f, 0.9f);
         Play.Frames(1);
         Assert.True(Play.Drew("texture creditos "));
@@ -90,8 +87,7 @@ public class MenuTests
     [Fact]
     public void LineShowsTheLoadingBarThenJuegoWithTheChoices()
     {
-        Play.Start("Menu");
-        Play.Click(0.5f, 0.5f);
+        Play.Menu();
         Play.Click(0.13f, 0.63f);
         Play.Click(0.2f, 0.4f);
         Play.Frames(2);

@@ -12,8 +12,8 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { A, C, G, H, K, L, S, X, Return, Space, Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { A, C, G, H, K, L, S, X, Return, RightArrow, LeftArrow }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
@@ -28,7 +28,7 @@ namespace UnityEngine
         public static Touch[] touches => Host.touches;
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { StretchToFill }
 
     public class GUIStyle
     {

@@ -12,8 +12,6 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public override string ToString() => name;
-
         /// <summary>Destroys a GameObject (and its children) or a component at the end of the frame.</summary>
         public static void Destroy(Object obj) => Host.destroyQueue.Add(obj);
 
@@ -119,7 +117,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
