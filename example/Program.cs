@@ -41,8 +41,7 @@ public static class Program
                 Host.Click(Number(words[1]) * Screen.width, Number(words[2]) * Screen.height);
                 break;
             case "touch":
-                // Touches count from the bottom left, as Unity gives them.
-                Host.Touch(Number(words[1]) * Screen.width, (1 - Number(words[2])) * Screen.height);
+                Host.Touch(Number(words[1]) * Screen.width, Number(words[2]) * Screen.height);
                 break;
             case "key":
                 Host.PressKey(Enum.Parse<KeyCode>(words[1]));

@@ -35,7 +35,7 @@ static class Play
     /// <summary>A touch at fractions of the screen from the top left, as the host program's command gives it.</summary>
     public static void Touch(float x, float y)
     {
-        Host.Touch(x * Screen.width, (1 - y) * Screen.height);
+        Host.Touch(x * Screen.width, y * Screen.height);
         Host.Frame();
     }
 
