@@ -59,10 +59,10 @@ public class General : MonoBehaviour {
 		// The humans ride motos 1 and 4. Without AI, motos 2 and 3 are removed and counted as dead
 		// from the start.
 		if(jugadores == 2){
-			cam2.SetActive(true);
-			cam3.SetActive(true);
-			cam1.SetActive(false);
-			cam4.SetActive(false);
+			cam1.SetActive(true);
+			cam4.SetActive(true);
+			cam2.SetActive(false);
+			cam3.SetActive(false);
 			if(ia){
 				ia2.SetActive(true);
 				ia3.SetActive(true);

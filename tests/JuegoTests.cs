@@ -124,8 +124,8 @@ public class JuegoTests
     public void TwoPlayersWithOrWithoutAi(bool ia)
     {
         Play.Juego(2, ia);
-        Assert.True(Play.Find("Cam2").activeSelf);
-        Assert.False(Play.Find("Cam1").activeSelf);
+        Assert.True(Play.Find("Cam1").activeSelf && Play.Find("Cam4").activeSelf);
+        Assert.False(Play.Find("Cam2").activeSelf || Play.Find("Cam3").activeSelf);
         Assert.Equal(ia, Play.Find("Moto2").activeSelf && Play.Find("Moto3").activeSelf);
         Assert.Equal(ia, Play.Find("ia2").activeSelf && Play.Find("ia3").activeSelf);
         Assert.False(Play.Find("ia4").activeSelf);
