@@ -129,11 +129,10 @@ public class CTF : MonoBehaviour {
 			if (tad > Time.time - 1){
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), ganador[fin - 1]);
 			}else{
-				// If no ad is ready at the first check, which falls within 5 s of the end,
-				// mostrado turns true at once and the ad is skipped.
+				// An ad is waited for until 5 s after the end; then the result shows without it.
 				if (Advertisement.IsReady() && !mostrado) {
 					Advertisement.Show(); mostrado = true;
-				}else if(tRetraso > Time.time - 5){
+				}else if(tRetraso < Time.time - 5){
 					mostrado = true;
 				}
 				if(!Advertisement.isShowing && mostrado){

@@ -150,7 +150,7 @@ public class General : MonoBehaviour {
 			}else{
 				if ( Advertisement.IsReady() && !mostrado) {
 					Advertisement.Show(); mostrado = true;
-				}else if(tRetraso > Time.time - 5){
+				}else if(tRetraso < Time.time - 5){
 					mostrado = true;
 				}
 				if(!Advertisement.isShowing && mostrado){

@@ -74,7 +74,8 @@ public class NeoMove : NetworkBehaviour {
 
 	void OnGUI(){
 		GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),controles,ScaleMode.StretchToFill);
-		// Round over: result shows for one second, then an ad is tried, then the result again.
+		// Round over: result shows for one second, then an ad is tried until 5 s after the end, then
+		// the result again.
 		if(GameObject.FindGameObjectsWithTag("Finish").Length > 1){
 			// Runs once per round to record when the round ended.
 			if(sad){
@@ -93,7 +94,7 @@ public class NeoMove : NetworkBehaviour {
 				if(Advertisement.IsReady() && !mostrado){
 					Advertisement.Show();
 					mostrado = true;
-				}else if(tRetraso > Time.time - 5f){
+				}else if(tRetraso < Time.time - 5f){
 					mostrado = true;
 				}//if
 				if(!Advertisement.isShowing && mostrado){

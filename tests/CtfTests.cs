@@ -30,12 +30,14 @@ public class CtfTests
         Assert.False(Play.Find("Moto1").activeSelf);
         Assert.True(Play.Drew("texture ganador1 "));
         Play.Frames(50);
+        Assert.False(Play.Drew("texture final "), "this roll waits up to 5 s for an ad");
+        Play.Frames(200);
         Assert.True(Play.Drew("texture final "));
 
         Play.Key(KeyCode.Return);
         Assert.Equal("CTF", Host.Scene);
         Play.Get<CTF>("General").Ganar(1);
-        Play.Frames(52);
+        Play.Frames(252);
         Assert.True(Play.Drew("texture ganador0 "));
         Play.Click(0.7f, 0.8f);
         Assert.Equal("Menu", Host.Scene);

@@ -79,6 +79,8 @@ public class JuegoTests
         Assert.True(Play.Drew("texture ganador4 "));
         Assert.False(Play.Drew("texture final "));
         Play.Frames(50);
+        Assert.False(Play.Drew("texture final "), "this roll waits up to 5 s for an ad");
+        Play.Frames(200);
         Assert.True(Play.Drew("texture final "));
 
         Play.Key(KeyCode.Return);
@@ -87,7 +89,7 @@ public class JuegoTests
         Assert.True(Play.Find("Moto4").activeSelf);
 
         Moto1RidesIntoTheBorder();
-        Play.Frames(52);
+        Play.Frames(252);
         Play.Click(0.7f, 0.8f);
         Assert.Equal("Menu", Host.Scene);
         Assert.Equal(0, GameObject.Find("Pasar").GetComponent<Pasar>().jugadores);

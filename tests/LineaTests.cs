@@ -156,6 +156,8 @@ public class LineaTests
         Vector3 stopped = local.transform.position;
         Play.Frames(60);
         Assert.Equal(stopped, local.transform.position);
+        Assert.False(Play.Drew("texture victoria "), "an ad is waited for up to 5 s");
+        Play.Frames(200);
         Assert.True(Play.Drew("texture victoria "));
     }
 
