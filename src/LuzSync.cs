@@ -13,13 +13,17 @@ public class LuzSync : NetworkBehaviour {
 		lerpTrans();
 	}
 
-	[ClientCallback]
+	/// <summary>
+	/// The server owns the block and sets the synced values that the clients follow.
+	/// </summary>
+	[ServerCallback]
 	void EnviarTrans(){
-		if(!NetworkClient.active) return;
+		if(!NetworkServer.active) return;
 
-		// Sends only after moving more than 0.1 units, limiting commands per frame.
+		// Sends only after moving more than 0.1 units, limiting updates per frame.
 		if(Vector3.Distance(transform.position,lastPos) > maximo){
-			CmdEnviarTrans(transform.position,transform.localScale);
+			syncPos = transform.position;
+			syncSca = transform.localScale;
 			lastPos = transform.position;
 		}
 	}
@@ -31,9 +35,11 @@ public class LuzSync : NetworkBehaviour {
 	}
 
 	/// <summary>
-	/// Position eases toward the synced value at rate 15 per second; scale snaps with no smoothing.
+	/// On a client, position eases toward the synced value at rate 15 per second; scale snaps with no
+	/// smoothing. The server's own copy keeps its transform.
 	/// </summary>
 	void lerpTrans(){
+		if(isServer) return;
 		transform.position = Vector3.Lerp(transform.position,syncPos,Time.deltaTime * lerpRate);
 		transform.localScale = syncSca;
 	}

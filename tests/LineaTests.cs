@@ -55,11 +55,12 @@ public class LineaTests
     public void ServerAloneOrAWaitingClient()
     {
         Lobby(KeyCode.S);
-        Play.Frames(1);
+        Play.Frames(5);
         Assert.True(NetworkServer.active);
         Assert.False(NetworkClient.active);
         Assert.Empty(Players());
         Assert.Equal(500, Lights());
+        Assert.All(GameObject.FindGameObjectsWithTag("Luz"), b => Assert.True(b.transform.position.y == 1 && b.transform.localScale.y == 2));
 
         Play.Start("Linea");
         Play.Key(KeyCode.C);

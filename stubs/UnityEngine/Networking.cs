@@ -15,6 +15,9 @@ namespace UnityEngine.Networking
     [AttributeUsage(AttributeTargets.Method)]
     public class ClientCallbackAttribute : Attribute { }
 
+    [AttributeUsage(AttributeTargets.Method)]
+    public class ServerCallbackAttribute : Attribute { }
+
     public class NetworkMatch : MonoBehaviour { }
 
     public class NetworkIdentity : MonoBehaviour
