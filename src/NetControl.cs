@@ -9,7 +9,8 @@ public class NetControl : NetworkBehaviour {
 	[SerializeField] private Texture2D[] jugadores = new Texture2D[0];
 
 	void Start () {
-		// Spawns 500 random light objects across the map through the server.
+		// On the server only, spawns 500 random light objects across the map.
+		if(!isServer) return;
 		for(int i = 0;i < 500;i++){
 			GameObject go = Instantiate(luz,new Vector3(Random.Range(-400f,400f),1f,Random.Range(-500f,400f)), Quaternion.identity) as GameObject;
 			go.transform.localScale = new Vector3(Random.Range(1f,10f),2f,Random.Range(1f,10f));
@@ -26,12 +27,12 @@ public class NetControl : NetworkBehaviour {
 		// No "Finish" object means still in the lobby.
 		if(GameObject.FindGameObjectsWithTag("Finish").Length < 1){
 			GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),fondo,ScaleMode.StretchToFill);
-			// Picks the lobby picture by player count; needs at least one player and one texture
-			// per possible count.
-			GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),jugadores[GameObject.FindGameObjectsWithTag("Player").Length - 1],ScaleMode.StretchToFill);
-			// Start appears only with two or more players; spawning the "Finish"-tagged object
-			// begins the race for everyone.
-			if(GameObject.FindGameObjectsWithTag("Player").Length > 1 && GUI.Button(new Rect(Screen.width*0.8f,Screen.height*0.9f,Screen.width*0.2f,Screen.height*0.1f),"Start")){
+			// Picks the lobby picture by player count, when there is one for that count.
+			int cuantos = GameObject.FindGameObjectsWithTag("Player").Length;
+			if(cuantos > 0 && cuantos <= jugadores.Length) GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),jugadores[cuantos - 1],ScaleMode.StretchToFill);
+			// Start appears on the server only, with two or more players; spawning the
+			// "Finish"-tagged object begins the race for everyone.
+			if(isServer && GameObject.FindGameObjectsWithTag("Player").Length > 1 && GUI.Button(new Rect(Screen.width*0.8f,Screen.height*0.9f,Screen.width*0.2f,Screen.height*0.1f),"Start")){
 				GameObject go = Instantiate(iniciar,new Vector3(0f,1000f,0f),Quaternion.identity) as GameObject;
 				NetworkServer.Spawn(go);
 			}//if

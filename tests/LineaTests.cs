@@ -61,6 +61,7 @@ public class LineaTests
         Assert.Empty(Players());
         Assert.Equal(500, Lights());
         Assert.All(GameObject.FindGameObjectsWithTag("Luz"), b => Assert.True(b.transform.position.y == 1 && b.transform.localScale.y == 2));
+        Assert.DoesNotContain(Play.Log, l => l.Contains("Exception"));
 
         Play.Start("Linea");
         Play.Key(KeyCode.C);
