@@ -58,7 +58,7 @@ public class NeoMove : NetworkBehaviour {
 			if(inicia)Inicio();
 			if(Input.GetKeyDown(KeyCode.RightArrow)) Der();
 			if(Input.GetKeyDown(KeyCode.LeftArrow)) Izq();
-			ActualizarPos();
+			if(isLocalPlayer) ActualizarPos();
 			transform.eulerAngles = new Vector3(0f,pos*90,0f);
 		}//if
 	}//Update

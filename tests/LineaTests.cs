@@ -84,6 +84,7 @@ public class LineaTests
         Play.Click(0.9f, 0.95f);
         Play.Frames(10);
         Assert.Single(GameObject.FindGameObjectsWithTag("Finish"));
+        Assert.Equal(501, Lights());
         Assert.False(Play.Drew("texture jugadores"));
         GameObject local = Local();
         Assert.True(local.transform.position.z < 419.5f);
