@@ -32,7 +32,7 @@ public class NetControl : NetworkBehaviour {
 			if(cuantos > 0 && cuantos <= jugadores.Length) GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),jugadores[cuantos - 1],ScaleMode.StretchToFill);
 			// Start appears on the server only, with two or more players; spawning the
 			// "Finish"-tagged object begins the race for everyone.
-			if(isServer && GameObject.FindGameObjectsWithTag("Player").Length > 1 && GUI.Button(new Rect(Screen.width*0.8f,Screen.height*0.9f,Screen.width*0.2f,Screen.height*0.1f),"Start")){
+			if(isServer && cuantos > 1 && GUI.Button(new Rect(Screen.width*0.8f,Screen.height*0.9f,Screen.width*0.2f,Screen.height*0.1f),"Start")){
 				GameObject go = Instantiate(iniciar,new Vector3(0f,1000f,0f),Quaternion.identity) as GameObject;
 				NetworkServer.Spawn(go);
 			}//if
