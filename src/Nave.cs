@@ -105,14 +105,14 @@ public class Nave : MonoBehaviour {
                 }
                 else if (GameObject.Find("General").GetComponent<General>().jugadores == 1)
                 {
-                    Rect derI = new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 0.3f), (Screen.height * 0.3f));
-                    Rect izqI = new Rect((Screen.width * 0.7f), (Screen.height * 0), (Screen.width * 0.3f), (Screen.height * 0.3f));
+                    Rect izqI = new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 0.3f), (Screen.height * 0.3f));
+                    Rect derI = new Rect((Screen.width * 0.7f), (Screen.height * 0), (Screen.width * 0.3f), (Screen.height * 0.3f));
                     foreach (Touch touch in Input.touches)
                     {
                         if (touch.phase == TouchPhase.Began && tTocar < Time.time - (0.01f))
                         {
-                            if (derI.Contains(touch.position)) Izq();
-                            if (izqI.Contains(touch.position)) Der();
+                            if (izqI.Contains(touch.position)) Izq();
+                            if (derI.Contains(touch.position)) Der();
                             tTocar = Time.time;
                         }
                     }
