@@ -95,28 +95,28 @@ public class CTF : MonoBehaviour {
 		
 	}
 
-	public void Borrar (int paso){
-		// Trails are removed for any paso, but only 1 to 4 start a respawn timer.
+	public void Borrar (int jugador){
+		// Trails are removed for any jugador, but only 1 to 4 start a respawn timer.
 		GameObject[] remove = GameObject.FindGameObjectsWithTag ("Luz");
 		foreach (GameObject remo in remove) {
-			if (remo.GetComponent<Luz>().jugador == paso){
+			if (remo.GetComponent<Luz>().jugador == jugador){
 				Destroy (remo.gameObject);
 			}
 		}
 		
-		if (paso == 1) {
+		if (jugador == 1) {
 			pj1 = false;
 			t_1 = Time.time;
 		}
-		if (paso == 2) {
+		if (jugador == 2) {
 			pj2 = false;
 			t_2 = Time.time;
 		}
-		if (paso == 3) {
+		if (jugador == 3) {
 			pj3 = false;
 			t_3 = Time.time;
 		}
-		if (paso == 4) {
+		if (jugador == 4) {
 			pj4 = false;
 			t_4 = Time.time;
 		}

@@ -193,15 +193,15 @@ public class General : MonoBehaviour {
 		}
 	}
 
-	public void Borrar (int paso){
+	public void Borrar (int jugador){
 		// The death is marked before the trails go, so Update counts it in the same frame.
-		if (paso == 1) { pj1 = false; }
-		if (paso == 2) { pj2 = false; }
-		if (paso == 3) { pj3 = false; }
-		if (paso == 4) { pj4 = false; }
+		if (jugador == 1) { pj1 = false; }
+		if (jugador == 2) { pj2 = false; }
+		if (jugador == 3) { pj3 = false; }
+		if (jugador == 4) { pj4 = false; }
 		GameObject[] remove = GameObject.FindGameObjectsWithTag ("Luz");
 		foreach (GameObject lu in remove) {
-			if (lu.GetComponent<Luz>().jugador == paso){
+			if (lu.GetComponent<Luz>().jugador == jugador){
 				Destroy (lu.gameObject);
 			}
 		}
